@@ -48,10 +48,7 @@ public class TVScreen : MonoBehaviour
 
     private void Update()
     {
-        Vector3 hitPos = Vector3.zero;
-        Vector3 screenHit = Vector3.zero;
-        IRaycastable ir = null;
-        GetMousePosition(out screenHit, out hitPos, out ir);
+        GetMousePosition(out Vector3 screenHit, out Vector3 hitPos, out IRaycastable ir);
         // While isExcellent is set, any held object gets its Up so it is never left mid-drag, and
         // no new press is taken.
         if (GameManager.instance.isExcellent)
